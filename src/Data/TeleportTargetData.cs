@@ -1,4 +1,5 @@
 using System;
+using ElleLia.VF.Teleport.Logic;
 using UnityEngine;
 using UnityEngine.Localization;
 
@@ -9,7 +10,7 @@ namespace ElleLia.VF.Teleport.Data
   /// position.
   /// </summary>
   [Serializable]
-  public class TeleportTargetData
+  public class TeleportTargetData : ITeleportTarget
   {
     [SerializeField]
     public Guid Guid;
@@ -19,5 +20,11 @@ namespace ElleLia.VF.Teleport.Data
     
     [SerializeField]
     public Vector3 TeleportPosition;
+
+    // Set by the game once the player has unlocked this target.
+    public bool IsActive { get; set; }
+
+    string ITeleportTarget.Name => Name.GetLocalizedString();
+    Vector3 ITeleportTarget.TeleportPosition => TeleportPosition;
   }
 }

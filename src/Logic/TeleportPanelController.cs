@@ -4,8 +4,6 @@ using ElleLia.Core.Input.Data;
 using ElleLia.Core.Input.Logic;
 using ElleLia.Core.UI.Data;
 using ElleLia.Core.UI.Logic;
-using ElleLia.Core.UI.Logic.StyleSheets;
-using ElleLia.Helpers;
 using ElleLia.VF.Movement.Logic;
 using ElleLia.VF.UI.Presentation;
 using DG.Tweening;
