@@ -77,7 +77,7 @@ public class TeleportPanelTests : TeleportScene
   public void OpenPanelHoldsMenuLayoutPlayerPanelsAndCursorUntilClosed()
   {
     PlayerPanels.ShowHidePanel(true);
-    // Reopening must not leave a handler behind that keeps the player panels open.
+    // Opening twice must leave one handler, which closing removes.
     Open();
     Open();
     PlayerPanels.ShowHidePanel(false);

@@ -16,7 +16,7 @@ namespace ElleLia.Core.Input.Logic
   }
 
   /// <summary>
-  /// Turns input and its layouts on; UI input is on while any EnableUiInput handler says so.
+  /// Turns input and its layouts on and off; UI input is on while an EnableUiInput handler says so.
   /// </summary>
   public class InputSceneManager : IInputSceneManager
   {
