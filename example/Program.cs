@@ -1,14 +1,14 @@
 using System;
 using System.Linq;
 
-// Runs the panel's jobs in the example scene and prints what came of them.
+// Runs the panel's jobs in the example scene and prints what came out.
 TeleportScene scene = new();
 void Show(string p_step) => Console.WriteLine($"{p_step}: open {scene.Panel.IsActive}, confirm {scene.Confirm.interactable}");
 
 scene.PlayerPanels.ShowHidePanel(true);
 scene.Open();
 scene.Confirm.Press();
-Show("Lists " + string.Join(", ", scene.Entries.Select(p_entry => p_entry.Name.text)));
+Show("Confirm clicked, listing " + string.Join(", ", scene.Entries.Select(p_entry => p_entry.Name.text)));
 scene.Open(1);
 scene.PlayerPanels.ShowHidePanel(false);
 Show($"Marks {string.Join(", ", scene.Entries.Select(p_entry => p_entry.SelectedImage.gameObject.activeSelf))}, "
@@ -16,7 +16,7 @@ Show($"Marks {string.Join(", ", scene.Entries.Select(p_entry => p_entry.Selected
 scene.Confirm.Press();
 scene.Run(1f);
 scene.Input.OnEscape();
-Show("Escape in the fade");
+Show("Escape mid-fade");
 scene.Run(3f);
 Show($"Player at {scene.Player.transform.position}, HUD {scene.Hud.IsActive}");
 scene.Open(0);
