@@ -176,12 +176,10 @@ namespace ElleLia.VF.Teleport.Logic
       {
         if (target.IsActive)
         {
-          // Copies the loop variable so each button's lambda captures its own target.
-          ITeleportTarget currentTarget = target;
           TeleportTargetUiRef uiRef = _listElement.AddRuntimeElement().GetComponent<TeleportTargetUiRef>();
           uiRef.Name.SetText(target.Name);
           uiRef.SelectedImage.gameObject.SetActive(false);
-          uiRef.Button.onClick.AddListener(() => TargetSelectedHandler(uiRef, currentTarget));
+          uiRef.Button.onClick.AddListener(() => TargetSelectedHandler(uiRef, target));
         }
       }
     }
